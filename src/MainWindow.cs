@@ -576,7 +576,7 @@ public partial class MainWindow: Gtk.Window
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if (evnt.Key == Gdk.Key.dead_tilde) {
+			} else if (evnt.Key == Gdk.Key.asciitilde) {
 				
 				textview1.Buffer.InsertAtCursor ('~'.ToString ()); 
 				modifierkey [0] = 0;
@@ -642,7 +642,7 @@ public partial class MainWindow: Gtk.Window
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if (evnt.Key == Gdk.Key.acircumflex) {
+			} else if (evnt.Key == Gdk.Key.asciicircum) {
 				
 				textview1.Buffer.InsertAtCursor ('^'.ToString ()); 
 				modifierkey [0] = 0;
@@ -729,7 +729,7 @@ public partial class MainWindow: Gtk.Window
 				// Editing and navigation keys go to the default handler so the cursor moves and
 				// deletes work. cd is set to the space code, so the next vowel key starts a word
 				// and gives an independent vowel.
-				if ((evnt.Key == Gdk.Key.BackSpace) || (evnt.Key == Gdk.Key.Return) || (evnt.Key == Gdk.Key.KP_Home) || (evnt.Key == Gdk.Key.KP_End) || (evnt.Key == Gdk.Key.Left) || (evnt.Key == Gdk.Key.Up) || (evnt.Key == Gdk.Key.Right) || (evnt.Key == Gdk.Key.Down) || (evnt.Key == Gdk.Key.Tab) || (evnt.Key == Gdk.Key.Page_Up) || (evnt.Key == Gdk.Key.Page_Down) || (evnt.Key == Gdk.Key.Delete)) {
+				if ((evnt.Key == Gdk.Key.BackSpace) || (evnt.Key == Gdk.Key.Return) || (evnt.Key == Gdk.Key.Home) || (evnt.Key == Gdk.Key.End) || (evnt.Key == Gdk.Key.Left) || (evnt.Key == Gdk.Key.Up) || (evnt.Key == Gdk.Key.Right) || (evnt.Key == Gdk.Key.Down) || (evnt.Key == Gdk.Key.Tab) || (evnt.Key == Gdk.Key.Page_Up) || (evnt.Key == Gdk.Key.Page_Down) || (evnt.Key == Gdk.Key.Delete)) {
 
 					modifierkey [0] = 0;
 					modifierkey [1] = 0;
@@ -789,12 +789,13 @@ public partial class MainWindow: Gtk.Window
 					}
 				} else if (evnt.Key == Gdk.Key.c) {
 					// Ctrl+C copies the selection to the system clipboard and leaves cd unchanged.
-					// The insertion at the end therefore repeats whatever code cd already held.
+					// It returns before the insertion at the end, so nothing is typed.
 					if (modifierkey [1] == 1) {
 						Clipboard cl1 = textview1.GetClipboard (Gdk.Selection.Clipboard);
 						textview1.Buffer.CopyClipboard (cl1);
 						
 						modifierkey [1] = 0;
+						return true;
 					} else if (modifierkey [0] == 1) {
 						cd = 2331;
 						modifierkey [0] = 0;
@@ -1151,8 +1152,7 @@ public partial class MainWindow: Gtk.Window
 							modifierkey [1] = 0;
 						} else if ((modifierkey [1] == 1)) {
 							// Ctrl+S opens the save dialog from inside the key handler. The Ctrl
-							// latch is cleared, but cd is not, so the previous code is inserted
-							// again at the end.
+							// latch is cleared and it returns before the insertion at the end.
 							FileChooserDialog chooser = new FileChooserDialog ("Save", this, FileChooserAction.Save, "Cancel", ResponseType.Cancel, "Save", ResponseType.Accept);
 							if (chooser.Run () == ((int)ResponseType.Accept)) {
 								// Contains matches ".odt" anywhere in the path, not just as the
@@ -1166,6 +1166,7 @@ public partial class MainWindow: Gtk.Window
 							chooser.Destroy ();
 
 							modifierkey [1] = 0;
+							return true;
 						} else if ((modifierkey [0] == 1)) {
 							cd = 2358;
 							modifierkey [0] = 0;
@@ -1230,12 +1231,13 @@ public partial class MainWindow: Gtk.Window
 							modifierkey [0] = 0;
 							modifierkey [1] = 0;
 						} else if ((modifierkey [1] == 1)) {
-							// Ctrl+V pastes through the buffer; cd keeps its old value for the
-							// insertion below.
+							// Ctrl+V pastes through the buffer; cd keeps its old value and it
+							// returns before the insertion below.
 							Clipboard cl1 = textview1.GetClipboard (Gdk.Selection.Clipboard);
 							textview1.Buffer.PasteClipboard (cl1);
 	
 							modifierkey [1] = 0;
+							return true;
 						} else if ((modifierkey [0] == 1)) {
 							cd = 2405;
 							modifierkey [0] = 0;
@@ -1282,6 +1284,7 @@ public partial class MainWindow: Gtk.Window
 							Clipboard cl1 = textview1.GetClipboard (Gdk.Selection.Clipboard);
 							textview1.Buffer.CutClipboard (cl1, true);
 							modifierkey [1] = 0;
+							return true;
 						} else if ((modifierkey [0] == 1)) {
 							cd = 2305;
 							modifierkey [0] = 0;
@@ -1543,7 +1546,7 @@ public partial class MainWindow: Gtk.Window
 				}
 
 				// Every path that does not return early inserts exactly one UTF-16 unit taken from
-				// cd, so cd values must fit in a char. Branches that leave cd unset re-insert the
+				// cd, so cd values must fit in a char. Keys that no branch names re-insert the
 				// previous character.
 				textview1.Buffer.InsertAtCursor (((char)cd).ToString ());
 			}

@@ -29,4 +29,97 @@ public class TypingTests
 		Assert.Equal ("नामासते", Typed (win));
 		win.Destroy ();
 	}
+
+	[Fact]
+	public void VowelsAreIndependentAtAWordStartAndSignsAfterAConsonant ()
+	{
+		MainWindow win = Ui.Window ();
+		Ui.Type (win, "ka a e i o u ke ki ko ku");
+		Assert.Equal ("का अ ए इ ओ उ के कि को कु", Typed (win));
+		win.Destroy ();
+	}
+
+	[Fact]
+	public void ShiftAndCtrlLatchUntilALetterTakesThem ()
+	{
+		MainWindow win = Ui.Window ();
+		Ui.Key (win, Gdk.Key.Shift_L);
+		Ui.Type (win, "kk");
+		Ui.Key (win, Gdk.Key.Control_L);
+		Ui.Type (win, "d");
+		Ui.Key (win, Gdk.Key.Control_R);
+		Ui.Key (win, Gdk.Key.Shift_R);
+		Ui.Type (win, "a");
+		// A capital letter, as Shift held down gives it, takes its own branch.
+		Ui.Type (win, "K");
+		Assert.Equal ("खकडऑख", Typed (win));
+		win.Destroy ();
+	}
+
+	[Fact]
+	public void DoubledKeysGiveTheirSecondLetter ()
+	{
+		MainWindow win = Ui.Window ();
+		Ui.Type (win, "rr qq zz");
+		Assert.Equal ("र् ्\u200D ्र", Typed (win));
+		win.Destroy ();
+	}
+
+	[Fact]
+	public void DigitsAndPunctuationTypeAsTheyAre ()
+	{
+		MainWindow win = Ui.Window ();
+		Ui.Type (win, "k1,^~");
+		Assert.Equal ("क1,^~", Typed (win));
+		win.Destroy ();
+	}
+
+	[Fact]
+	public void EditingKeysPassToTheTextViewAndStartAWord ()
+	{
+		MainWindow win = Ui.Window ();
+		Ui.Type (win, "ka");
+		Ui.Key (win, Gdk.Key.Home);
+		Ui.Type (win, "a");
+		Ui.Key (win, Gdk.Key.End);
+		Ui.Type (win, "i");
+		Assert.Equal ("अकाइ", Typed (win));
+		Ui.Key (win, Gdk.Key.Left);
+		Ui.Key (win, Gdk.Key.BackSpace);
+		Assert.Equal ("अकइ", Typed (win));
+		win.Destroy ();
+	}
+
+	[Fact]
+	public void TypeEnglishPassesKeysUnchangedUntilTypeHindi ()
+	{
+		MainWindow win = Ui.Window ();
+		Ui.Item (win, "File", "Type English").Activate ();
+		Ui.Type (win, "ka ");
+		Ui.Item (win, "File", "Type Hindi").Activate ();
+		Ui.Type (win, "ka");
+		Assert.Equal ("ka का", Typed (win));
+		win.Destroy ();
+	}
+
+	[Fact]
+	public void RightCtrlCopyCutAndPasteTypeNothing ()
+	{
+		MainWindow win = Ui.Window ();
+		TextBuffer buffer = Ui.Text (win).Buffer;
+		Ui.Type (win, "ka");
+		buffer.SelectRange (buffer.StartIter, buffer.EndIter);
+		Ui.Key (win, Gdk.Key.Control_R);
+		Ui.Type (win, "c");
+		Assert.Equal ("का", Typed (win));
+		Ui.Key (win, Gdk.Key.Control_R);
+		Ui.Type (win, "x");
+		Assert.Equal ("", Typed (win));
+		Ui.Key (win, Gdk.Key.Control_R);
+		Ui.Type (win, "v");
+		Ui.Key (win, Gdk.Key.Control_R);
+		Ui.Type (win, "v");
+		Assert.Equal ("काका", Typed (win));
+		win.Destroy ();
+	}
 }

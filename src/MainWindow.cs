@@ -1620,15 +1620,15 @@ public partial class MainWindow: Gtk.Window
 	{
 		
 		// The path is built from the process working directory, not the executable's folder, so
-		// launching from elsewhere points at a different file. Process.Start opens the file with
-		// the system's associated program.
-		System.Diagnostics.Process.Start (System.Environment.CurrentDirectory+"/SmartKeyHelp/kbd-Ctrl.htm");
+		// launching from elsewhere points at a different file. xdg-open opens the file with the
+		// desktop's associated program; the path is quoted so that it stays one argument.
+		System.Diagnostics.Process.Start ("xdg-open", "\"" + System.Environment.CurrentDirectory+"/SmartKeyHelp/kbd-Ctrl.htm\"");
 	}
 
 	protected void OnShowKeyboardActionActivated (object sender, System.EventArgs e)
 	{
 		// Same working-directory rule as the help page.
-		System.Diagnostics.Process.Start (System.Environment.CurrentDirectory+"/SmartKeyHelp/Keyboard.jpg");
+		System.Diagnostics.Process.Start ("xdg-open", "\"" + System.Environment.CurrentDirectory+"/SmartKeyHelp/Keyboard.jpg\"");
 	}
 
 	protected void OnAboutSmartKeyActionActivated (object sender, System.EventArgs e)

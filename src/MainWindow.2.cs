@@ -121,8 +121,9 @@ public partial class MainWindow
 		this.vbox1.Name = "vbox1";
 		this.vbox1.Spacing = 6;
 		// The menu layout refers to actions by name. Actions not listed here (saveAction,
-		// clickAction, the print actions, TypeEnglishAction) exist but have no menu item.
-		this.UIManager.AddUiFromString ("<ui><menubar name='menubar2'><menu name='FileAction' action='FileAction'><menuitem name='NewAction' action='NewAction'/><menuitem name='OpenAction' action='OpenAction'/><menuitem name='saveAction1' action='saveAction1'/><separator/><menuitem name='TypeHindiAction' action='TypeHindiAction'/><separator/><menuitem name='quitAction' action='quitAction'/></menu><menu name='EditAction' action='EditAction'><menuitem name='cutAction' action='cutAction'/><menuitem name='copyAction' action='copyAction'/><menuitem name='pasteAction' action='pasteAction'/></menu><menu name='HelpAction' action='HelpAction'><menuitem name='HowToTypeAction' action='HowToTypeAction'/><menuitem name='ShowKeyboardAction' action='ShowKeyboardAction'/><separator/><menuitem name='AboutSmartKeyAction' action='AboutSmartKeyAction'/></menu></menubar></ui>");
+		// clickAction, printAction and the print preview actions, TypeEnglishAction) exist but
+		// have no menu item.
+		this.UIManager.AddUiFromString ("<ui><menubar name='menubar2'><menu name='FileAction' action='FileAction'><menuitem name='NewAction' action='NewAction'/><menuitem name='OpenAction' action='OpenAction'/><menuitem name='saveAction1' action='saveAction1'/><menuitem name='printAction1' action='printAction1'/><separator/><menuitem name='TypeHindiAction' action='TypeHindiAction'/><separator/><menuitem name='quitAction' action='quitAction'/></menu><menu name='EditAction' action='EditAction'><menuitem name='cutAction' action='cutAction'/><menuitem name='copyAction' action='copyAction'/><menuitem name='pasteAction' action='pasteAction'/></menu><menu name='HelpAction' action='HelpAction'><menuitem name='HowToTypeAction' action='HowToTypeAction'/><menuitem name='ShowKeyboardAction' action='ShowKeyboardAction'/><separator/><menuitem name='AboutSmartKeyAction' action='AboutSmartKeyAction'/></menu></menubar></ui>");
 		// The path "/menubar2" must match the menubar name in the UI string, or GetWidget returns
 		// null and the next line throws.
 		this.menubar2 = ((global::Gtk.MenuBar)(this.UIManager.GetWidget ("/menubar2")));

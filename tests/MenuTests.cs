@@ -38,4 +38,23 @@ public class MenuTests
 			win.Destroy ();
 		}
 	}
+
+	[Fact]
+	public void PrintWritesTheTextOnAPageOfTheDefaultPrinter ()
+	{
+		// The default printer here is CUPS's virtual PDF printer: a page lands as a PDF in ~/PDF.
+		string pdfs = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.UserProfile), "PDF");
+		DateTime start = DateTime.UtcNow.AddSeconds (-1);
+		MainWindow win = Ui.Window ();
+		Ui.Type (win, "namaste");
+		Ui.Item (win, "File", "Print").Activate ();
+		Assert.True (Ui.WaitFor (() => Directory.Exists (pdfs) && Directory.GetFiles (pdfs).Any (pdf => File.GetLastWriteTimeUtc (pdf) > start && Text (pdf).Contains ("नामासते"))));
+		win.Destroy ();
+	}
+
+	static string Text (string pdf)
+	{
+		Process pdftotext = Process.Start (new ProcessStartInfo ("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+		return pdftotext.StandardOutput.ReadToEnd ();
+	}
 }

@@ -7,11 +7,131 @@ using Xunit;
 
 public class MenuTests
 {
+	static string Typed (MainWindow win)
+	{
+		return Ui.Text (win).Buffer.Text;
+	}
+
 	static string NewFolder ()
 	{
 		string dir = Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ());
 		Directory.CreateDirectory (dir);
 		return dir;
+	}
+
+	/// <summary>Answers the next file chooser with the path, once the chooser holds it.</summary>
+	static void Choose (string path)
+	{
+		Ui.Answer<FileChooserDialog> (d => {
+			if (d.Filename == path) {
+				d.Respond (ResponseType.Accept);
+				return true;
+			}
+			d.SetCurrentFolder (Path.GetDirectoryName (path));
+			if (d.Action == FileChooserAction.Save)
+				d.CurrentName = Path.GetFileName (path);
+			else
+				d.SelectFilename (path);
+			return false;
+		});
+	}
+
+	static void Cancel ()
+	{
+		Ui.Answer<FileChooserDialog> (d => {
+			d.Respond (ResponseType.Cancel);
+			return true;
+		});
+	}
+
+	[Fact]
+	public void NewClearsTheText ()
+	{
+		MainWindow win = Ui.Window ();
+		Ui.Type (win, "ka");
+		Ui.Item (win, "File", "New").Activate ();
+		Assert.Equal ("", Typed (win));
+		win.Destroy ();
+	}
+
+	[Fact]
+	public void OpenReplacesTheTextWithTheFileAndCancelLeavesIt ()
+	{
+		MainWindow win = Ui.Window ();
+		string path = Path.Combine (NewFolder (), "old.odt");
+		File.WriteAllText (path, "नमस्ते\nworld");
+		Ui.Type (win, "ka");
+		Choose (path);
+		Ui.Item (win, "File", "Open").Activate ();
+		Assert.Equal ("नमस्ते\nworld", Typed (win));
+		Cancel ();
+		Ui.Item (win, "File", "Open").Activate ();
+		Assert.Equal ("नमस्ते\nworld", Typed (win));
+		win.Destroy ();
+	}
+
+	[Fact]
+	public void SaveAppendsOdtAndCancelWritesNothing ()
+	{
+		MainWindow win = Ui.Window ();
+		string dir = NewFolder ();
+		Ui.Type (win, "ka");
+		Choose (Path.Combine (dir, "notes"));
+		Ui.Item (win, "File", "Save").Activate ();
+		Assert.Equal ("का", File.ReadAllText (Path.Combine (dir, "notes.odt")));
+		Cancel ();
+		Ui.Item (win, "File", "Save").Activate ();
+		Assert.Single (Directory.GetFiles (dir));
+		win.Destroy ();
+	}
+
+	[Fact]
+	public void CtrlSSavesUnderANameHoldingOdtAndTypesNothing ()
+	{
+		MainWindow win = Ui.Window ();
+		string dir = NewFolder ();
+		Ui.Type (win, "ka");
+		Choose (Path.Combine (dir, "notes.odt"));
+		Ui.Key (win, Gdk.Key.Control_R);
+		Ui.Type (win, "s");
+		Assert.Equal ("का", File.ReadAllText (Path.Combine (dir, "notes.odt")));
+		Assert.Single (Directory.GetFiles (dir));
+		Assert.Equal ("का", Typed (win));
+		win.Destroy ();
+	}
+
+	[Fact]
+	public void EditCutCopyAndPasteGoThroughTheClipboard ()
+	{
+		MainWindow win = Ui.Window ();
+		TextBuffer buffer = Ui.Text (win).Buffer;
+		Ui.Type (win, "ka");
+		buffer.SelectRange (buffer.StartIter, buffer.EndIter);
+		Ui.Item (win, "Edit", "Copy").Activate ();
+		Assert.Equal ("का", Clipboard.Get (Gdk.Selection.Clipboard).WaitForText ());
+		Ui.Item (win, "Edit", "Cut").Activate ();
+		Assert.Equal ("", Typed (win));
+		Ui.Item (win, "Edit", "Paste").Activate ();
+		Ui.Item (win, "Edit", "Paste").Activate ();
+		Assert.Equal ("काका", Typed (win));
+		win.Destroy ();
+	}
+
+	[Fact]
+	public void AboutShowsTheInfoDialogAndCloseClosesIt ()
+	{
+		MainWindow win = Ui.Window ();
+		string text = null;
+		Ui.Answer<MessageDialog> (d => {
+			text = d.Text;
+			d.Respond (ResponseType.Close);
+			return true;
+		});
+		MenuItem help = Ui.Item (win, "Help");
+		((Menu)help.Submenu).Children.Last (item => item.Visible).Activate ();
+		Assert.Contains ("developed by", text);
+		Assert.DoesNotContain (Gtk.Window.ListToplevels (), w => w is MessageDialog && w.Visible);
+		win.Destroy ();
 	}
 
 	[Theory]
@@ -56,5 +176,42 @@ public class MenuTests
 	{
 		Process pdftotext = Process.Start (new ProcessStartInfo ("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
 		return pdftotext.StandardOutput.ReadToEnd ();
+	}
+
+	[Fact]
+	public void QuitEndsTheProgram ()
+	{
+		MainWindow win = Ui.Window ();
+		Assert.True (Ends (() => Ui.Item (win, "File", "Quit").Activate ()));
+		win.Destroy ();
+	}
+
+	[Fact]
+	public void ClosingTheWindowEndsTheProgram ()
+	{
+		MainWindow win = Ui.Window ();
+		Gdk.Event delete = Gdk.EventHelper.New (Gdk.EventType.Delete);
+		System.Runtime.InteropServices.Marshal.WriteIntPtr (delete.Handle, 8, win.GdkWindow.Handle);
+		Assert.True (Ends (() => win.ProcessEvent (delete)));
+		win.Destroy ();
+	}
+
+	/// <summary>Runs the main loop as the program does and tells whether the action ended it.</summary>
+	static bool Ends (System.Action action)
+	{
+		bool ended = true;
+		GLib.Timeout.Add (0, () => {
+			action ();
+			return false;
+		});
+		uint guard = GLib.Timeout.Add (5000, () => {
+			ended = false;
+			Application.Quit ();
+			return false;
+		});
+		Application.Run ();
+		if (ended)
+			GLib.Source.Remove (guard);
+		return ended;
 	}
 }

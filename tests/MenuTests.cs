@@ -7,11 +7,6 @@ using Xunit;
 
 public class MenuTests
 {
-	static string Typed (MainWindow win)
-	{
-		return Ui.Text (win).Buffer.Text;
-	}
-
 	static string NewFolder ()
 	{
 		string dir = Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ());
@@ -50,7 +45,7 @@ public class MenuTests
 		MainWindow win = Ui.Window ();
 		Ui.Type (win, "ka");
 		Ui.Item (win, "File", "New").Activate ();
-		Assert.Equal ("", Typed (win));
+		Assert.Equal ("", Ui.Typed (win));
 		win.Destroy ();
 	}
 
@@ -63,10 +58,10 @@ public class MenuTests
 		Ui.Type (win, "ka");
 		Choose (path);
 		Ui.Item (win, "File", "Open").Activate ();
-		Assert.Equal ("नमस्ते\nworld", Typed (win));
+		Assert.Equal ("नमस्ते\nworld", Ui.Typed (win));
 		Cancel ();
 		Ui.Item (win, "File", "Open").Activate ();
-		Assert.Equal ("नमस्ते\nworld", Typed (win));
+		Assert.Equal ("नमस्ते\nworld", Ui.Typed (win));
 		win.Destroy ();
 	}
 
@@ -96,7 +91,7 @@ public class MenuTests
 		Ui.Type (win, "s");
 		Assert.Equal ("का", File.ReadAllText (Path.Combine (dir, "notes.odt")));
 		Assert.Single (Directory.GetFiles (dir));
-		Assert.Equal ("का", Typed (win));
+		Assert.Equal ("का", Ui.Typed (win));
 		win.Destroy ();
 	}
 
@@ -110,10 +105,10 @@ public class MenuTests
 		Ui.Item (win, "Edit", "Copy").Activate ();
 		Assert.Equal ("का", Clipboard.Get (Gdk.Selection.Clipboard).WaitForText ());
 		Ui.Item (win, "Edit", "Cut").Activate ();
-		Assert.Equal ("", Typed (win));
+		Assert.Equal ("", Ui.Typed (win));
 		Ui.Item (win, "Edit", "Paste").Activate ();
 		Ui.Item (win, "Edit", "Paste").Activate ();
-		Assert.Equal ("काका", Typed (win));
+		Assert.Equal ("काका", Ui.Typed (win));
 		win.Destroy ();
 	}
 

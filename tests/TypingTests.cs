@@ -3,11 +3,6 @@ using Xunit;
 
 public class TypingTests
 {
-	static string Typed (MainWindow win)
-	{
-		return Ui.Text (win).Buffer.Text;
-	}
-
 	[Fact]
 	public void StartsAsTheMainWindowInHindiMode ()
 	{
@@ -26,7 +21,7 @@ public class TypingTests
 	{
 		MainWindow win = Ui.Window ();
 		Ui.Type (win, "namaste");
-		Assert.Equal ("नामासते", Typed (win));
+		Assert.Equal ("नामासते", Ui.Typed (win));
 		win.Destroy ();
 	}
 
@@ -35,7 +30,7 @@ public class TypingTests
 	{
 		MainWindow win = Ui.Window ();
 		Ui.Type (win, "ka a e i o u ke ki ko ku");
-		Assert.Equal ("का अ ए इ ओ उ के कि को कु", Typed (win));
+		Assert.Equal ("का अ ए इ ओ उ के कि को कु", Ui.Typed (win));
 		win.Destroy ();
 	}
 
@@ -52,7 +47,7 @@ public class TypingTests
 		Ui.Type (win, "a");
 		// A capital letter, as Shift held down gives it, takes its own branch.
 		Ui.Type (win, "K");
-		Assert.Equal ("खकडऑख", Typed (win));
+		Assert.Equal ("खकडऑख", Ui.Typed (win));
 		win.Destroy ();
 	}
 
@@ -61,7 +56,7 @@ public class TypingTests
 	{
 		MainWindow win = Ui.Window ();
 		Ui.Type (win, "rr qq zz");
-		Assert.Equal ("र् ्\u200D ्र", Typed (win));
+		Assert.Equal ("र् ्\u200D ्र", Ui.Typed (win));
 		win.Destroy ();
 	}
 
@@ -70,7 +65,7 @@ public class TypingTests
 	{
 		MainWindow win = Ui.Window ();
 		Ui.Type (win, "k1,^~");
-		Assert.Equal ("क1,^~", Typed (win));
+		Assert.Equal ("क1,^~", Ui.Typed (win));
 		win.Destroy ();
 	}
 
@@ -83,10 +78,10 @@ public class TypingTests
 		Ui.Type (win, "a");
 		Ui.Key (win, Gdk.Key.End);
 		Ui.Type (win, "i");
-		Assert.Equal ("अकाइ", Typed (win));
+		Assert.Equal ("अकाइ", Ui.Typed (win));
 		Ui.Key (win, Gdk.Key.Left);
 		Ui.Key (win, Gdk.Key.BackSpace);
-		Assert.Equal ("अकइ", Typed (win));
+		Assert.Equal ("अकइ", Ui.Typed (win));
 		win.Destroy ();
 	}
 
@@ -98,7 +93,7 @@ public class TypingTests
 		Ui.Type (win, "ka ");
 		Ui.Item (win, "File", "Type Hindi").Activate ();
 		Ui.Type (win, "ka");
-		Assert.Equal ("ka का", Typed (win));
+		Assert.Equal ("ka का", Ui.Typed (win));
 		win.Destroy ();
 	}
 
@@ -111,15 +106,15 @@ public class TypingTests
 		buffer.SelectRange (buffer.StartIter, buffer.EndIter);
 		Ui.Key (win, Gdk.Key.Control_R);
 		Ui.Type (win, "c");
-		Assert.Equal ("का", Typed (win));
+		Assert.Equal ("का", Ui.Typed (win));
 		Ui.Key (win, Gdk.Key.Control_R);
 		Ui.Type (win, "x");
-		Assert.Equal ("", Typed (win));
+		Assert.Equal ("", Ui.Typed (win));
 		Ui.Key (win, Gdk.Key.Control_R);
 		Ui.Type (win, "v");
 		Ui.Key (win, Gdk.Key.Control_R);
 		Ui.Type (win, "v");
-		Assert.Equal ("काका", Typed (win));
+		Assert.Equal ("काका", Ui.Typed (win));
 		win.Destroy ();
 	}
 }

@@ -33,6 +33,11 @@ static class Ui
 		return (TextView)((ScrolledWindow)((Box)win.Child).Children [1]).Child;
 	}
 
+	public static string Typed (MainWindow win)
+	{
+		return Text (win).Buffer.Text;
+	}
+
 	public static void Key (MainWindow win, Gdk.Key key)
 	{
 		Gdk.Event ev = Gdk.EventHelper.New (Gdk.EventType.KeyPress);

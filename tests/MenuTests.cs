@@ -185,8 +185,7 @@ public class MenuTests
 	public void ClosingTheWindowEndsTheProgram ()
 	{
 		MainWindow win = Ui.Window ();
-		Gdk.Event delete = Gdk.EventHelper.New (Gdk.EventType.Delete);
-		System.Runtime.InteropServices.Marshal.WriteIntPtr (delete.Handle, 8, win.GdkWindow.Handle);
+		Gdk.Event delete = Ui.Event (win, Gdk.EventType.Delete);
 		Assert.True (Ends (() => win.ProcessEvent (delete)));
 		win.Destroy ();
 	}

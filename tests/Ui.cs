@@ -38,10 +38,17 @@ static class Ui
 		return Text (win).Buffer.Text;
 	}
 
+	/// <summary>A new event of the type for the window (GTK drops one without its window).</summary>
+	public static Gdk.Event Event (MainWindow win, Gdk.EventType type)
+	{
+		Gdk.Event ev = Gdk.EventHelper.New (type);
+		Marshal.WriteIntPtr (ev.Handle, 8, win.GdkWindow.Handle);
+		return ev;
+	}
+
 	public static void Key (MainWindow win, Gdk.Key key)
 	{
-		Gdk.Event ev = Gdk.EventHelper.New (Gdk.EventType.KeyPress);
-		Marshal.WriteIntPtr (ev.Handle, 8, win.GdkWindow.Handle);
+		Gdk.Event ev = Event (win, Gdk.EventType.KeyPress);
 		Marshal.WriteInt32 (ev.Handle, 28, (int)key);
 		// The text view's key bindings (Home, End, arrows) look the key up by its hardware code.
 		Gdk.KeymapKey[] codes = Gdk.Keymap.Default.GetEntriesForKeyval ((uint)key);

@@ -30,10 +30,10 @@ public partial class MainWindow: Gtk.Window
 	/// </summary>
 	int[] modifierkey = new int[2];
 	/// <summary>
-	/// State is compared with ==, not masked. Any extra modifier bit in the event, beyond exactly
-	/// these, makes the Ctrl branches miss and fall through to the later cases.
+	/// State is masked to Shift and Ctrl before it is compared, so other modifier bits in the event,
+	/// such as NumLock's, do not make the Ctrl branches miss.
 	/// </summary>
-	const Gdk.ModifierType CtrlState = Gdk.ModifierType.ControlMask | (Gdk.ModifierType)0x2000000;
+	const Gdk.ModifierType CtrlState = Gdk.ModifierType.ControlMask;
 	/// <summary>
 	/// Used with the uppercase keyvals, because Shift turns the reported key into its capital form.
 	/// </summary>
@@ -96,7 +96,7 @@ public partial class MainWindow: Gtk.Window
 
 				modifierkey [0] = 1;
 
-			} else if ((evnt.State == ShiftCtrlState) && (evnt.Key == Gdk.Key.A)) {
+			} else if (((evnt.State & ShiftCtrlState) == ShiftCtrlState) && (evnt.Key == Gdk.Key.A)) {
 				
 				// Each direct branch inserts its text at once and clears both latches. It does not
 				// update cd, so the context for the next key stays whatever it was before.
@@ -104,7 +104,7 @@ public partial class MainWindow: Gtk.Window
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == CtrlState) && (evnt.Key == Gdk.Key.a)) {
+			} else if (((evnt.State & ShiftCtrlState) == CtrlState) && (evnt.Key == Gdk.Key.a)) {
 				
 				textview1.Buffer.InsertAtCursor ('अ'.ToString ());
 				modifierkey [0] = 0;
@@ -128,13 +128,13 @@ public partial class MainWindow: Gtk.Window
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == ShiftCtrlState) && (evnt.Key == Gdk.Key.D)) {
+			} else if (((evnt.State & ShiftCtrlState) == ShiftCtrlState) && (evnt.Key == Gdk.Key.D)) {
 				
 				textview1.Buffer.InsertAtCursor ('ढ'.ToString ());
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == CtrlState) && (evnt.Key == Gdk.Key.d)) {
+			} else if (((evnt.State & ShiftCtrlState) == CtrlState) && (evnt.Key == Gdk.Key.d)) {
 				
 				textview1.Buffer.InsertAtCursor ('ड'.ToString ());
 				modifierkey [0] = 0;
@@ -146,13 +146,13 @@ public partial class MainWindow: Gtk.Window
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == ShiftCtrlState) && (evnt.Key == Gdk.Key.E)) {
+			} else if (((evnt.State & ShiftCtrlState) == ShiftCtrlState) && (evnt.Key == Gdk.Key.E)) {
 				
 				textview1.Buffer.InsertAtCursor ('ऐ'.ToString ());
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == CtrlState) && (evnt.Key == Gdk.Key.e)) {
+			} else if (((evnt.State & ShiftCtrlState) == CtrlState) && (evnt.Key == Gdk.Key.e)) {
 				
 				textview1.Buffer.InsertAtCursor ('ए'.ToString ()); 
 				modifierkey [0] = 0;
@@ -171,13 +171,13 @@ public partial class MainWindow: Gtk.Window
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == ShiftCtrlState) && (evnt.Key == Gdk.Key.G)) {
+			} else if (((evnt.State & ShiftCtrlState) == ShiftCtrlState) && (evnt.Key == Gdk.Key.G)) {
 				
 				textview1.Buffer.InsertAtCursor ('ग'.ToString ());
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == CtrlState) && (evnt.Key == Gdk.Key.g)) {
+			} else if (((evnt.State & ShiftCtrlState) == CtrlState) && (evnt.Key == Gdk.Key.g)) {
 				
 				textview1.Buffer.InsertAtCursor ("ग़");
 				modifierkey [0] = 0;
@@ -195,13 +195,13 @@ public partial class MainWindow: Gtk.Window
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == ShiftCtrlState) && (evnt.Key == Gdk.Key.I)) {
+			} else if (((evnt.State & ShiftCtrlState) == ShiftCtrlState) && (evnt.Key == Gdk.Key.I)) {
 				
 				textview1.Buffer.InsertAtCursor ('ई'.ToString ());
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == CtrlState) && (evnt.Key == Gdk.Key.i)) {
+			} else if (((evnt.State & ShiftCtrlState) == CtrlState) && (evnt.Key == Gdk.Key.i)) {
 				
 				textview1.Buffer.InsertAtCursor ('इ'.ToString ());
 				modifierkey [0] = 0;
@@ -213,13 +213,13 @@ public partial class MainWindow: Gtk.Window
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == ShiftCtrlState) && (evnt.Key == Gdk.Key.J)) {
+			} else if (((evnt.State & ShiftCtrlState) == ShiftCtrlState) && (evnt.Key == Gdk.Key.J)) {
 				
 				textview1.Buffer.InsertAtCursor ("ज़");
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == CtrlState) && (evnt.Key == Gdk.Key.j)) {
+			} else if (((evnt.State & ShiftCtrlState) == CtrlState) && (evnt.Key == Gdk.Key.j)) {
 				
 				textview1.Buffer.InsertAtCursor ('ञ'.ToString ());
 				modifierkey [0] = 0;
@@ -231,13 +231,13 @@ public partial class MainWindow: Gtk.Window
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == ShiftCtrlState) && (evnt.Key == Gdk.Key.K)) {
+			} else if (((evnt.State & ShiftCtrlState) == ShiftCtrlState) && (evnt.Key == Gdk.Key.K)) {
 				
 				textview1.Buffer.InsertAtCursor ("क़");
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == CtrlState) && (evnt.Key == Gdk.Key.k)) {
+			} else if (((evnt.State & ShiftCtrlState) == CtrlState) && (evnt.Key == Gdk.Key.k)) {
 				
 				textview1.Buffer.InsertAtCursor ('ष'.ToString ());
 				modifierkey [0] = 0;
@@ -261,13 +261,13 @@ public partial class MainWindow: Gtk.Window
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == ShiftCtrlState) && (evnt.Key == Gdk.Key.N)) {
+			} else if (((evnt.State & ShiftCtrlState) == ShiftCtrlState) && (evnt.Key == Gdk.Key.N)) {
 				
 				textview1.Buffer.InsertAtCursor ('ङ'.ToString ());
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == CtrlState) && (evnt.Key == Gdk.Key.n)) {
+			} else if (((evnt.State & ShiftCtrlState) == CtrlState) && (evnt.Key == Gdk.Key.n)) {
 				
 				textview1.Buffer.InsertAtCursor ('ञ'.ToString ());
 				modifierkey [0] = 0;
@@ -278,13 +278,13 @@ public partial class MainWindow: Gtk.Window
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == ShiftCtrlState) && (evnt.Key == Gdk.Key.O)) {
+			} else if (((evnt.State & ShiftCtrlState) == ShiftCtrlState) && (evnt.Key == Gdk.Key.O)) {
 				
 				textview1.Buffer.InsertAtCursor ('औ'.ToString ());
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == CtrlState) && (evnt.Key == Gdk.Key.o)) {
+			} else if (((evnt.State & ShiftCtrlState) == CtrlState) && (evnt.Key == Gdk.Key.o)) {
 				
 				textview1.Buffer.InsertAtCursor ('ओ'.ToString ()); 
 				modifierkey [0] = 0;
@@ -302,13 +302,13 @@ public partial class MainWindow: Gtk.Window
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == ShiftCtrlState) && (evnt.Key == Gdk.Key.Q)) {
+			} else if (((evnt.State & ShiftCtrlState) == ShiftCtrlState) && (evnt.Key == Gdk.Key.Q)) {
 				
 				textview1.Buffer.InsertAtCursor ("ढ़");
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == CtrlState) && (evnt.Key == Gdk.Key.q)) {
+			} else if (((evnt.State & ShiftCtrlState) == CtrlState) && (evnt.Key == Gdk.Key.q)) {
 				
 				textview1.Buffer.InsertAtCursor ("ड़");
 				modifierkey [0] = 0;
@@ -321,13 +321,13 @@ public partial class MainWindow: Gtk.Window
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == ShiftCtrlState) && (evnt.Key == Gdk.Key.R)) {
+			} else if (((evnt.State & ShiftCtrlState) == ShiftCtrlState) && (evnt.Key == Gdk.Key.R)) {
 				
 				textview1.Buffer.InsertAtCursor ('आ'.ToString ());
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == CtrlState) && (evnt.Key == Gdk.Key.r)) {
+			} else if (((evnt.State & ShiftCtrlState) == CtrlState) && (evnt.Key == Gdk.Key.r)) {
 				
 				textview1.Buffer.InsertAtCursor ('ृ'.ToString ()); 
 				modifierkey [0] = 0;
@@ -339,7 +339,7 @@ public partial class MainWindow: Gtk.Window
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == ShiftCtrlState) && (evnt.Key == Gdk.Key.S)) {
+			} else if (((evnt.State & ShiftCtrlState) == ShiftCtrlState) && (evnt.Key == Gdk.Key.S)) {
 				
 				textview1.Buffer.InsertAtCursor ('ऽ'.ToString ());
 				modifierkey [0] = 0;
@@ -351,13 +351,13 @@ public partial class MainWindow: Gtk.Window
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == ShiftCtrlState) && (evnt.Key == Gdk.Key.T)) {
+			} else if (((evnt.State & ShiftCtrlState) == ShiftCtrlState) && (evnt.Key == Gdk.Key.T)) {
 				
 				textview1.Buffer.InsertAtCursor ('ठ'.ToString ());
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == CtrlState) && (evnt.Key == Gdk.Key.t)) {
+			} else if (((evnt.State & ShiftCtrlState) == CtrlState) && (evnt.Key == Gdk.Key.t)) {
 				
 				textview1.Buffer.InsertAtCursor ('ट'.ToString ()); 
 				modifierkey [0] = 0;
@@ -369,13 +369,13 @@ public partial class MainWindow: Gtk.Window
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == ShiftCtrlState) && (evnt.Key == Gdk.Key.U)) {
+			} else if (((evnt.State & ShiftCtrlState) == ShiftCtrlState) && (evnt.Key == Gdk.Key.U)) {
 				
 				textview1.Buffer.InsertAtCursor ('ऊ'.ToString ());
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == CtrlState) && (evnt.Key == Gdk.Key.u)) {
+			} else if (((evnt.State & ShiftCtrlState) == CtrlState) && (evnt.Key == Gdk.Key.u)) {
 				
 				textview1.Buffer.InsertAtCursor ('उ'.ToString ());
 				modifierkey [0] = 0;
@@ -393,13 +393,13 @@ public partial class MainWindow: Gtk.Window
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == ShiftCtrlState) && (evnt.Key == Gdk.Key.W)) {
+			} else if (((evnt.State & ShiftCtrlState) == ShiftCtrlState) && (evnt.Key == Gdk.Key.W)) {
 				
 				textview1.Buffer.InsertAtCursor ('ऍ'.ToString ());
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == CtrlState) && (evnt.Key == Gdk.Key.w)) {
+			} else if (((evnt.State & ShiftCtrlState) == CtrlState) && (evnt.Key == Gdk.Key.w)) {
 				
 				textview1.Buffer.InsertAtCursor ('ऑ'.ToString ());
 				modifierkey [0] = 0;
@@ -412,7 +412,7 @@ public partial class MainWindow: Gtk.Window
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == ShiftCtrlState) && (evnt.Key == Gdk.Key.X)) {
+			} else if (((evnt.State & ShiftCtrlState) == ShiftCtrlState) && (evnt.Key == Gdk.Key.X)) {
 				
 				textview1.Buffer.InsertAtCursor ('०'.ToString ());
 				modifierkey [0] = 0;
@@ -424,7 +424,7 @@ public partial class MainWindow: Gtk.Window
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == ShiftCtrlState) && (evnt.Key == Gdk.Key.Y)) {
+			} else if (((evnt.State & ShiftCtrlState) == ShiftCtrlState) && (evnt.Key == Gdk.Key.Y)) {
 				
 				// All three Y branches insert the same string, so the modifier makes no difference
 				// for this key.
@@ -432,7 +432,7 @@ public partial class MainWindow: Gtk.Window
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == CtrlState) && (evnt.Key == Gdk.Key.y)) {
+			} else if (((evnt.State & ShiftCtrlState) == CtrlState) && (evnt.Key == Gdk.Key.y)) {
 				
 				textview1.Buffer.InsertAtCursor ("य़"); 
 				modifierkey [0] = 0;
@@ -444,13 +444,13 @@ public partial class MainWindow: Gtk.Window
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == ShiftCtrlState) && (evnt.Key == Gdk.Key.Z)) {
+			} else if (((evnt.State & ShiftCtrlState) == ShiftCtrlState) && (evnt.Key == Gdk.Key.Z)) {
 				
 				textview1.Buffer.InsertAtCursor ('ॉ'.ToString ());
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
 
-			} else if ((evnt.State == CtrlState) && (evnt.Key == Gdk.Key.z)) {
+			} else if (((evnt.State & ShiftCtrlState) == CtrlState) && (evnt.Key == Gdk.Key.z)) {
 				
 				textview1.Buffer.InsertAtCursor ('ॅ'.ToString ());
 				modifierkey [0] = 0;

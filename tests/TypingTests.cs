@@ -52,6 +52,21 @@ public class TypingTests
 	}
 
 	[Fact]
+	public void HeldCtrlAndCtrlShiftPickTheirLettersWithNumLockOn ()
+	{
+		// The modifier state as X reports it while Ctrl (and Shift) are held down.
+		const Gdk.ModifierType ctrl = Gdk.ModifierType.ControlMask | Gdk.ModifierType.Mod2Mask;
+		MainWindow win = Ui.Window ();
+		Ui.Key (win, Gdk.Key.Control_L, Gdk.ModifierType.Mod2Mask);
+		Ui.Key (win, Gdk.Key.Shift_L, ctrl);
+		Ui.Key (win, Gdk.Key.A, ctrl | Gdk.ModifierType.ShiftMask);
+		Ui.Key (win, Gdk.Key.d, ctrl);
+		Ui.Key (win, Gdk.Key.d, ctrl);
+		Assert.Equal ("ऑडड", Ui.Typed (win));
+		win.Destroy ();
+	}
+
+	[Fact]
 	public void DoubledKeysGiveTheirSecondLetter ()
 	{
 		MainWindow win = Ui.Window ();

@@ -46,9 +46,10 @@ static class Ui
 		return ev;
 	}
 
-	public static void Key (MainWindow win, Gdk.Key key)
+	public static void Key (MainWindow win, Gdk.Key key, Gdk.ModifierType state = 0)
 	{
 		Gdk.Event ev = Event (win, Gdk.EventType.KeyPress);
+		Marshal.WriteInt32 (ev.Handle, 24, (int)state);
 		Marshal.WriteInt32 (ev.Handle, 28, (int)key);
 		// The text view's key bindings (Home, End, arrows) look the key up by its hardware code.
 		Gdk.KeymapKey[] codes = Gdk.Keymap.Default.GetEntriesForKeyval ((uint)key);

@@ -1543,11 +1543,13 @@ public partial class MainWindow: Gtk.Window
 					cd = 48;
 					modifierkey [0] = 0;
 					modifierkey [1] = 0;
+				} else {
+					// Keys that no branch names (Escape, Insert, Alt, function keys) type nothing.
+					return true;
 				}
 
 				// Every path that does not return early inserts exactly one UTF-16 unit taken from
-				// cd, so cd values must fit in a char. Keys that no branch names re-insert the
-				// previous character.
+				// cd, so cd values must fit in a char.
 				textview1.Buffer.InsertAtCursor (((char)cd).ToString ());
 			}
 			// Consumes every key in Hindi mode, including ones not matched above, so they never

@@ -101,6 +101,18 @@ public class TypingTests
 	}
 
 	[Fact]
+	public void KeysWithoutALetterTypeNothing ()
+	{
+		MainWindow win = Ui.Window ();
+		Ui.Key (win, Gdk.Key.Escape);
+		Ui.Type (win, "ka");
+		foreach (Gdk.Key key in new [] { Gdk.Key.Escape, Gdk.Key.Insert, Gdk.Key.Alt_L, Gdk.Key.F1 })
+			Ui.Key (win, key);
+		Assert.Equal ("का", Ui.Typed (win));
+		win.Destroy ();
+	}
+
+	[Fact]
 	public void TypeEnglishPassesKeysUnchangedUntilTypeHindi ()
 	{
 		MainWindow win = Ui.Window ();

@@ -99,7 +99,7 @@ public partial class MainWindow: Gtk.Window
 			} else if (((evnt.State & ShiftCtrlState) == ShiftCtrlState) && (evnt.Key == Gdk.Key.A)) {
 				
 				// Each direct branch inserts its text at once and clears both latches. It does not
-				// update cd, so the context for the next key stays whatever it was before.
+				// set cd: the character it typed becomes the context after the chain.
 				textview1.Buffer.InsertAtCursor ('ऑ'.ToString ());
 				modifierkey [0] = 0;
 				modifierkey [1] = 0;
@@ -1551,6 +1551,13 @@ public partial class MainWindow: Gtk.Window
 				// Every path that does not return early inserts exactly one UTF-16 unit taken from
 				// cd, so cd values must fit in a char.
 				textview1.Buffer.InsertAtCursor (((char)cd).ToString ());
+			}
+			// With both latches clear a character was just typed: the one before the cursor is the
+			// context for the next key (for the branch above it is cd itself).
+			if ((modifierkey [0] == 0) && (modifierkey [1] == 0)) {
+				TextIter typed = textview1.Buffer.GetIterAtMark (textview1.Buffer.InsertMark);
+				if (typed.BackwardChar ())
+					cd = typed.Char [0];
 			}
 			// Consumes every key in Hindi mode, including ones not matched above, so they never
 			// reach the default handler.

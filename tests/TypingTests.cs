@@ -31,6 +31,9 @@ public class TypingTests
 		MainWindow win = Ui.Window ();
 		Ui.Type (win, "ka a e i o u ke ki ko ku");
 		Assert.Equal ("का अ ए इ ओ उ के कि को कु", Ui.Typed (win));
+		// A comma or a capital letter's character is the context for the next vowel too.
+		Ui.Type (win, " k,a kAe Ka");
+		Assert.Equal ("का अ ए इ ओ उ के कि को कु क,अ कआए खा", Ui.Typed (win));
 		win.Destroy ();
 	}
 

@@ -1679,16 +1679,22 @@ public partial class MainWindow: Gtk.Window
 		// A new PrintDocument is created on every invocation and is not disposed here.
 		PrintDocument pd = new PrintDocument ();
 		pd.PrintPage += new PrintPageEventHandler (CreateReceipt);
+		printed = 0;
 		pd.Print ();
 	}
 
 	/// <summary>
-	/// Draws the whole buffer as one string at (100, 100) on the first page. Because HasMorePages
-	/// is false, text that runs past the page bottom is not continued on another page.
+	/// Characters of the buffer that the pages printed so far hold.
+	/// </summary>
+	int printed = 0;
+
+	/// <summary>
+	/// Draws the buffer from (100, 100), wrapped inside the page's margins. HasMorePages stays true
+	/// while text is left, so what does not fit is continued on the next page.
 	/// </summary>
 	public void CreateReceipt (object sender, PrintPageEventArgs e)
 	{
-		string s = textview1.Buffer.Text;
+		string s = textview1.Buffer.Text.Substring (printed);
 		// Graphics is owned by the print system; it must not be disposed here.
 		Graphics g = e.Graphics;
 		Font drawFont = new Font ("Arial Unicode MS", 14);
@@ -1705,10 +1711,21 @@ public partial class MainWindow: Gtk.Window
 		int lcid = (new CultureInfo("fa-IR")).LCID;
 		drawformat.SetDigitSubstitution(lcid, StringDigitSubstitute.National);
 
-		// The brush and font are created per page and not disposed.
-		g.DrawString (s, drawFont, new SolidBrush(Color.Black), startX, startY);
+		// The page is laid out in points, in which Mono's printer draws text whatever the page
+		// unit: 72 of them make the inch that 100 of the margins' units make. LineLimit leaves a
+		// line that does not fit whole at the page's bottom for the next page.
+		g.PageUnit = GraphicsUnit.Point;
+		StringFormat pageformat = new StringFormat (StringFormatFlags.LineLimit);
+		RectangleF area = RectangleF.FromLTRB (startX * 0.72f, startY * 0.72f, e.MarginBounds.Right * 0.72f, e.MarginBounds.Bottom * 0.72f);
+		int fitted, lines;
+		g.MeasureString (s, drawFont, area.Size, pageformat, out fitted, out lines);
+		g.DrawString (s.Substring (0, fitted), drawFont, Brushes.Black, area, pageformat);
+		printed += fitted;
         
-		e.HasMorePages = false;
+		e.HasMorePages = fitted < s.Length;
+		drawFont.Dispose ();
+		drawformat.Dispose ();
+		pageformat.Dispose ();
 	}
 
 	/// <summary>

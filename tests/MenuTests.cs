@@ -162,8 +162,15 @@ public class MenuTests
 		DateTime start = DateTime.UtcNow.AddSeconds (-1);
 		MainWindow win = Ui.Window ();
 		Ui.Type (win, "namaste");
+		// A line wider than the page and more lines than a page holds: they go on to the next page.
+		TextBuffer buffer = Ui.Text (win).Buffer;
+		buffer.InsertAtCursor (" " + string.Join (" ", Enumerable.Range (1, 60).Select (i => "word" + i)));
+		buffer.InsertAtCursor (string.Concat (Enumerable.Range (1, 80).Select (i => "\nline " + i)));
 		Ui.Item (win, "File", "Print").Activate ();
 		Assert.True (Ui.WaitFor (() => Directory.Exists (pdfs) && Directory.GetFiles (pdfs).Any (pdf => File.GetLastWriteTimeUtc (pdf) > start && Text (pdf).Contains ("नामासते"))));
+		string text = Text (Directory.GetFiles (pdfs).OrderBy (File.GetLastWriteTimeUtc).Last ());
+		Assert.Contains ("word60", text);
+		Assert.Contains ("line 80", text);
 		win.Destroy ();
 	}
 

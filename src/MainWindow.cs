@@ -1155,10 +1155,9 @@ public partial class MainWindow: Gtk.Window
 							// latch is cleared and it returns before the insertion at the end.
 							FileChooserDialog chooser = new FileChooserDialog ("Save", this, FileChooserAction.Save, "Cancel", ResponseType.Cancel, "Save", ResponseType.Accept);
 							if (chooser.Run () == ((int)ResponseType.Accept)) {
-								// Contains matches ".odt" anywhere in the path, not just as the
-								// ending. The buffer is written as plain text with the default
-								// UTF-8 encoding.
-								if (chooser.Filename.Contains (".odt"))
+								// ".odt" is appended unless the name ends with it. The buffer is
+								// written as plain text with the default UTF-8 encoding.
+								if (chooser.Filename.EndsWith (".odt"))
 									System.IO.File.WriteAllText (chooser.Filename, textview1.Buffer.Text);
 								else
 									System.IO.File.WriteAllText (chooser.Filename + ".odt", textview1.Buffer.Text);
@@ -1568,14 +1567,14 @@ public partial class MainWindow: Gtk.Window
 
 	/// <summary>
 	/// Shared by both Save menu actions. Accept appends ".odt" unless the chosen name already
-	/// contains it. The dialog is destroyed whether or not a file was written.
+	/// ends with it. The dialog is destroyed whether or not a file was written.
 	/// </summary>
 	protected void OnSaveActionActivated (object sender, System.EventArgs e)
 	{
 		
 		FileChooserDialog chooser = new FileChooserDialog ("Save", this, FileChooserAction.Save, "Cancel", ResponseType.Cancel, "Save", ResponseType.Accept);
 		if (chooser.Run () == ((int)ResponseType.Accept)) {
-			if (chooser.Filename.Contains (".odt"))
+			if (chooser.Filename.EndsWith (".odt"))
 				System.IO.File.WriteAllText (chooser.Filename, textview1.Buffer.Text);
 			else
 				System.IO.File.WriteAllText (chooser.Filename + ".odt", textview1.Buffer.Text);

@@ -1157,10 +1157,14 @@ public partial class MainWindow: Gtk.Window
 							if (chooser.Run () == ((int)ResponseType.Accept)) {
 								// ".odt" is appended unless the name ends with it. The buffer is
 								// written as plain text with the default UTF-8 encoding.
-								if (chooser.Filename.EndsWith (".odt"))
-									System.IO.File.WriteAllText (chooser.Filename, textview1.Buffer.Text);
-								else
-									System.IO.File.WriteAllText (chooser.Filename + ".odt", textview1.Buffer.Text);
+								try {
+									if (chooser.Filename.EndsWith (".odt"))
+										System.IO.File.WriteAllText (chooser.Filename, textview1.Buffer.Text);
+									else
+										System.IO.File.WriteAllText (chooser.Filename + ".odt", textview1.Buffer.Text);
+								} catch (Exception ex) {
+									ShowFileError (ex);
+								}
 							}
 							chooser.Destroy ();
 
@@ -1574,10 +1578,14 @@ public partial class MainWindow: Gtk.Window
 		
 		FileChooserDialog chooser = new FileChooserDialog ("Save", this, FileChooserAction.Save, "Cancel", ResponseType.Cancel, "Save", ResponseType.Accept);
 		if (chooser.Run () == ((int)ResponseType.Accept)) {
-			if (chooser.Filename.EndsWith (".odt"))
-				System.IO.File.WriteAllText (chooser.Filename, textview1.Buffer.Text);
-			else
-				System.IO.File.WriteAllText (chooser.Filename + ".odt", textview1.Buffer.Text);
+			try {
+				if (chooser.Filename.EndsWith (".odt"))
+					System.IO.File.WriteAllText (chooser.Filename, textview1.Buffer.Text);
+				else
+					System.IO.File.WriteAllText (chooser.Filename + ".odt", textview1.Buffer.Text);
+			} catch (Exception ex) {
+				ShowFileError (ex);
+			}
 		}
 		chooser.Destroy ();
 			
@@ -1591,15 +1599,29 @@ public partial class MainWindow: Gtk.Window
 
 	/// <summary>
 	/// Replaces the whole buffer with the file read using the default encoding detection of
-	/// File.ReadAllText. If the read fails, the exception escapes before Destroy runs.
+	/// File.ReadAllText. If the read fails, the text stays and the error is shown.
 	/// </summary>
 	protected void OnOpenActionActivated (object sender, System.EventArgs e)
 	{
 		FileChooserDialog chooser = new FileChooserDialog ("Open", this, FileChooserAction.Open, "Cancel", ResponseType.Cancel, "Open", ResponseType.Accept);
 		if (chooser.Run () == ((int)ResponseType.Accept)) {
-			textview1.Buffer.Text = System.IO.File.ReadAllText (chooser.Filename);
+			try {
+				textview1.Buffer.Text = System.IO.File.ReadAllText (chooser.Filename);
+			} catch (Exception ex) {
+				ShowFileError (ex);
+			}
 		}
 		chooser.Destroy ();
+	}
+
+	/// <summary>
+	/// Shows why a file could not be read or written; the message is plain text, not markup.
+	/// </summary>
+	void ShowFileError (Exception ex)
+	{
+		MessageDialog messageDialog = new MessageDialog (this, DialogFlags.DestroyWithParent, MessageType.Error, ButtonsType.Close, false, "{0}", ex.Message);
+		messageDialog.Run ();
+		messageDialog.Destroy ();
 	}
 
 	/// <summary>

@@ -1649,16 +1649,16 @@ public partial class MainWindow: Gtk.Window
 	protected void OnHelpActionActivated (object sender, System.EventArgs e)
 	{
 		
-		// The path is built from the process working directory, not the executable's folder, so
-		// launching from elsewhere points at a different file. xdg-open opens the file with the
-		// desktop's associated program; the path is quoted so that it stays one argument.
-		System.Diagnostics.Process.Start ("xdg-open", "\"" + System.Environment.CurrentDirectory+"/SmartKeyHelp/kbd-Ctrl.htm\"");
+		// The path is built from the program's own folder, so it is found from any working
+		// directory. xdg-open opens the file with the desktop's associated program; the path is
+		// quoted so that it stays one argument.
+		System.Diagnostics.Process.Start ("xdg-open", "\"" + System.IO.Path.Combine (System.AppDomain.CurrentDomain.BaseDirectory, "SmartKeyHelp/kbd-Ctrl.htm") + "\"");
 	}
 
 	protected void OnShowKeyboardActionActivated (object sender, System.EventArgs e)
 	{
-		// Same working-directory rule as the help page.
-		System.Diagnostics.Process.Start ("xdg-open", "\"" + System.Environment.CurrentDirectory+"/SmartKeyHelp/Keyboard.jpg\"");
+		// Same folder rule as the help page.
+		System.Diagnostics.Process.Start ("xdg-open", "\"" + System.IO.Path.Combine (System.AppDomain.CurrentDomain.BaseDirectory, "SmartKeyHelp/Keyboard.jpg") + "\"");
 	}
 
 	protected void OnAboutSmartKeyActionActivated (object sender, System.EventArgs e)

@@ -145,7 +145,8 @@ public class MenuTests
 		try {
 			Ui.Item (win, "Help", label).Activate ();
 			Assert.True (Ui.WaitFor (() => File.Exists (opener + ".args")));
-			string expected = Path.Combine (Environment.CurrentDirectory, "SmartKeyHelp", file);
+			// The help files are copied beside the program, which opens them from its own folder.
+			string expected = Path.Combine (AppDomain.CurrentDomain.BaseDirectory, "SmartKeyHelp", file);
 			Assert.Equal (new [] { "1", expected }, File.ReadAllLines (opener + ".args"));
 			Assert.True (File.Exists (expected));
 		} finally {

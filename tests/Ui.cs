@@ -17,8 +17,6 @@ static class Ui
 	static Ui ()
 	{
 		Application.Init ();
-		// The help files are copied beside the program, and it opens them from the working directory.
-		Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
 	}
 
 	public static MainWindow Window ()

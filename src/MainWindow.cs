@@ -1163,7 +1163,7 @@ public partial class MainWindow: Gtk.Window
 									else
 										System.IO.File.WriteAllText (chooser.Filename + ".odt", textview1.Buffer.Text);
 								} catch (Exception ex) {
-									ShowFileError (ex);
+									ShowError (ex);
 								}
 							}
 							chooser.Destroy ();
@@ -1584,7 +1584,7 @@ public partial class MainWindow: Gtk.Window
 				else
 					System.IO.File.WriteAllText (chooser.Filename + ".odt", textview1.Buffer.Text);
 			} catch (Exception ex) {
-				ShowFileError (ex);
+				ShowError (ex);
 			}
 		}
 		chooser.Destroy ();
@@ -1608,16 +1608,17 @@ public partial class MainWindow: Gtk.Window
 			try {
 				textview1.Buffer.Text = System.IO.File.ReadAllText (chooser.Filename);
 			} catch (Exception ex) {
-				ShowFileError (ex);
+				ShowError (ex);
 			}
 		}
 		chooser.Destroy ();
 	}
 
 	/// <summary>
-	/// Shows why a file could not be read or written; the message is plain text, not markup.
+	/// Shows why a file could not be read or written, or the text printed; the message is plain
+	/// text, not markup.
 	/// </summary>
-	void ShowFileError (Exception ex)
+	void ShowError (Exception ex)
 	{
 		MessageDialog messageDialog = new MessageDialog (this, DialogFlags.DestroyWithParent, MessageType.Error, ButtonsType.Close, false, "{0}", ex.Message);
 		messageDialog.Run ();
@@ -1701,7 +1702,11 @@ public partial class MainWindow: Gtk.Window
 		PrintDocument pd = new PrintDocument ();
 		pd.PrintPage += new PrintPageEventHandler (CreateReceipt);
 		printed = 0;
-		pd.Print ();
+		try {
+			pd.Print ();
+		} catch (Exception ex) {
+			ShowError (ex);
+		}
 	}
 
 	/// <summary>

@@ -168,8 +168,8 @@ public class MenuTests
 		buffer.InsertAtCursor (" " + string.Join (" ", Enumerable.Range (1, 60).Select (i => "word" + i)));
 		buffer.InsertAtCursor (string.Concat (Enumerable.Range (1, 80).Select (i => "\nline " + i)));
 		Ui.Item (win, "File", "Print").Activate ();
-		Assert.True (Ui.WaitFor (() => Directory.Exists (pdfs) && Directory.GetFiles (pdfs).Any (pdf => File.GetLastWriteTimeUtc (pdf) > start && Text (pdf).Contains ("नामासते"))));
-		string text = Text (Directory.GetFiles (pdfs).OrderBy (File.GetLastWriteTimeUtc).Last ());
+		string text = "";
+		Assert.True (Ui.WaitFor (() => Directory.Exists (pdfs) && Directory.GetFiles (pdfs).Any (pdf => File.GetLastWriteTimeUtc (pdf) > start && (text = Text (pdf)).Contains ("नामासते"))));
 		Assert.Contains ("word60", text);
 		Assert.Contains ("line 80", text);
 		win.Destroy ();

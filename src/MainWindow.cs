@@ -1693,14 +1693,14 @@ public partial class MainWindow: Gtk.Window
 	}
 
 	/// <summary>
-	/// Print runs synchronously with the default printer settings. CreateReceipt is called for each
+	/// Print runs synchronously with the default printer settings. OnPrintPage is called for each
 	/// page.
 	/// </summary>
 	protected void OnPrintAction1Activated (object sender, System.EventArgs e)
 	{
 		// A new PrintDocument is created on every invocation and is not disposed here.
 		PrintDocument pd = new PrintDocument ();
-		pd.PrintPage += new PrintPageEventHandler (CreateReceipt);
+		pd.PrintPage += new PrintPageEventHandler (OnPrintPage);
 		printed = 0;
 		try {
 			pd.Print ();
@@ -1718,7 +1718,7 @@ public partial class MainWindow: Gtk.Window
 	/// Draws the buffer from (100, 100), wrapped inside the page's margins. HasMorePages stays true
 	/// while text is left, so what does not fit is continued on the next page.
 	/// </summary>
-	public void CreateReceipt (object sender, PrintPageEventArgs e)
+	public void OnPrintPage (object sender, PrintPageEventArgs e)
 	{
 		string s = textview1.Buffer.Text.Substring (printed);
 		// Graphics is owned by the print system; it must not be disposed here.

@@ -3,7 +3,6 @@ using System.IO;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Drawing.Text;
-using System.Globalization;
 using Gtk;
 using Mono.Unix;
 
@@ -1724,18 +1723,8 @@ public partial class MainWindow: Gtk.Window
 		// Graphics is owned by the print system; it must not be disposed here.
 		Graphics g = e.Graphics;
 		Font drawFont = new Font ("Arial Unicode MS", 14);
-		// Measured in the page's units; it is not used by the drawing below.
-		float fontHeight = drawFont.GetHeight ();
 		int startX = 100;
 		int startY = 100;
-
-
-		//Set format of string.
-		StringFormat drawformat = new StringFormat();
-		drawformat.FormatFlags = StringFormatFlags.DirectionRightToLeft;
-		drawformat.FormatFlags = StringFormatFlags.DisplayFormatControl;
-		int lcid = (new CultureInfo("fa-IR")).LCID;
-		drawformat.SetDigitSubstitution(lcid, StringDigitSubstitute.National);
 
 		// The page is laid out in points, in which Mono's printer draws text whatever the page
 		// unit: 72 of them make the inch that 100 of the margins' units make. LineLimit leaves a
@@ -1750,7 +1739,6 @@ public partial class MainWindow: Gtk.Window
         
 		e.HasMorePages = fitted < s.Length;
 		drawFont.Dispose ();
-		drawformat.Dispose ();
 		pageformat.Dispose ();
 	}
 
